@@ -17,6 +17,14 @@ namespace MvcApplication1.Controllers
             return View();
         }
 
+        [HttpPost]
+        public ActionResult Index(IList<MitigationViewModel> mitigations)
+        {
+            ViewBag.Message = "Welcome to ASP.NET MVC!";
+            ViewData["PageGridModel"] = mitigations;
+            return View();
+        }
+
         public ActionResult About()
         {
             return View();
