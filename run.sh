@@ -4,10 +4,11 @@
 set -e
 cd "$(dirname "$0")"
 PORT=${PORT:-8380}
+fastcgi_port=$((PORT + 1))
 dotnet build src/MvcApplication1 -nologo -v q
 run=$(mktemp -d)
-sed -e "s/@PORT@/$PORT/; s/@FASTCGI_PORT@/$((PORT + 1))/; s|@ROOT@|$PWD/src/MvcApplication1|" nginx.conf > "$run/nginx.conf"
-(cd src/MvcApplication1 && exec fastcgi-mono-server4 /applications=/:. /socket=tcp:127.0.0.1:$((PORT + 1))) &
+sed -e "s/@PORT@/$PORT/; s/@FASTCGI_PORT@/$fastcgi_port/; s|@ROOT@|$PWD/src/MvcApplication1|" nginx.conf > "$run/nginx.conf"
+(cd src/MvcApplication1 && exec fastcgi-mono-server4 /applications=/:. /socket=tcp:127.0.0.1:$fastcgi_port) &
 fastcgi=$!
 nginx -p "$run" -c "$run/nginx.conf" &
 web=$!

@@ -13,6 +13,9 @@ namespace Tests
     {
         static readonly string BaseUrl = Environment.GetEnvironmentVariable("BASE_URL") ?? "http://127.0.0.1:8380/";
 
+        // GetMitigationsGrid's state: each mitigation checks its own type.
+        static readonly string[] InitialBoxes = { "[0].MitigationTypes[0]", "[1].MitigationTypes[1]", "[2].MitigationTypes[2]" };
+
         static string Get(string path)
         {
             using (var client = new WebClient())
@@ -59,7 +62,7 @@ namespace Tests
             string page = Get("");
             Assert.Contains("Welcome to ASP.NET MVC!", page);
             Assert.Equal(3, Regex.Matches(page, "name=\"\\[\\d\\]\\.MitigationId\" type=\"hidden\"").Count);
-            Assert.Equal(new[] { "[0].MitigationTypes[0]", "[1].MitigationTypes[1]", "[2].MitigationTypes[2]" }, CheckedBoxes(page));
+            Assert.Equal(InitialBoxes, CheckedBoxes(page));
         }
 
         [Fact]
@@ -68,7 +71,7 @@ namespace Tests
             string page = Post(new[] { "a", "b", "c" }, "[0].MitigationTypes[2]", "[2].MitigationTypes[0]", "[2].MitigationTypes[1]");
             Assert.Equal(new[] { "[0].MitigationTypes[2]", "[2].MitigationTypes[0]", "[2].MitigationTypes[1]" }, CheckedBoxes(page));
             Assert.Contains("name=\"[1].Description\" type=\"text\" value=\"b\"", page);
-            Assert.Equal(new[] { "[0].MitigationTypes[0]", "[1].MitigationTypes[1]", "[2].MitigationTypes[2]" }, CheckedBoxes(Get("")));
+            Assert.Equal(InitialBoxes, CheckedBoxes(Get("")));
         }
 
         [Fact]
