@@ -87,17 +87,18 @@ namespace Htdb3Mvc.Models
         {
             CheckedList<CheckedListMitigationTypeViewModel> mitigationTypes = new CheckedList<CheckedListMitigationTypeViewModel>();
 
+            string[] typeNames = { "One", "Two", "Three" };
             CheckedListMitigationTypeViewModel mtype;
-            foreach (string type in new[] { "One", "Two", "Three" })
+            foreach (string type in typeNames)
             {
                 mtype = new CheckedListMitigationTypeViewModel();
                 // Type ids are zero-based while the checked test is one-based, so type "One" has
                 // id 0 but is checked for mitigation 1.
-                mtype.MitigationTypeId = Array.IndexOf(new[] { "One", "Two", "Three" }, type);
+                mtype.MitigationTypeId = Array.IndexOf(typeNames, type);
                 mtype.Name = type;
                 // Each key is a new instance, so the dictionary relies on reference identity and
                 // lookups need these same objects.
-                mitigationTypes.Add(mtype, mitigationId == Array.IndexOf(new[] { "One", "Two", "Three" }, type) + 1);
+                mitigationTypes.Add(mtype, mitigationId == Array.IndexOf(typeNames, type) + 1);
             }
             return mitigationTypes;
         }
