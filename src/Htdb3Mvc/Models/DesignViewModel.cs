@@ -98,7 +98,7 @@ namespace Htdb3Mvc.Models
                 mtype.Name = type;
                 // Each key is a new instance, so the dictionary relies on reference identity and
                 // lookups need these same objects.
-                mitigationTypes.Add(mtype, mitigationId == Array.IndexOf(typeNames, type) + 1);
+                mitigationTypes.Add(mtype, mitigationId == mtype.MitigationTypeId + 1);
             }
             return mitigationTypes;
         }
